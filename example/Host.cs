@@ -118,11 +118,8 @@ namespace Example
         {
             switch (signal)
             {
-                case DigitalOutput digital:
-                    digital.Changed += value => Print(name, value.ToString());
-                    break;
-                case AnalogOutput analog:
-                    analog.Changed += value => Print(name, value.ToString());
+                case NumericOutput numeric:
+                    numeric.Changed += value => Print(name, value.ToString());
                     break;
                 case StringOutput serial:
                     serial.Changed += value => Print(name, value);

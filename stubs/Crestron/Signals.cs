@@ -121,13 +121,10 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class DigitalOutput
+    // What a digital and an analog output share: a value that tells the host each time it is driven.
+    public abstract class NumericOutput
     {
         private ushort value;
-
-        public DigitalOutput(uint index, SplusObject owner)
-        {
-        }
 
         public event Action<ushort> Changed;
 
@@ -142,24 +139,17 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class AnalogOutput
+    public class DigitalOutput : NumericOutput
     {
-        private ushort value;
-
-        public AnalogOutput(uint index, SplusObject owner)
+        public DigitalOutput(uint index, SplusObject owner)
         {
         }
+    }
 
-        public event Action<ushort> Changed;
-
-        public ushort Value
+    public class AnalogOutput : NumericOutput
+    {
+        public AnalogOutput(uint index, SplusObject owner)
         {
-            get { return value; }
-            set
-            {
-                this.value = value;
-                Changed?.Invoke(value);
-            }
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the module base of Crestron's processor runtime (Crestron.Logos.SplusObjects): one re-entrant
-// lock around all module code, waits on real timers in hundredths of a second, and the helpers that the
+// lock around all module code, waits that fall due after hundredths of a second, and the helpers that the
 // compiled SIMPL+ code calls on its base class.
 using System;
 using System.Collections.Generic;
@@ -18,12 +18,13 @@ namespace Crestron.Logos.SplusObjects
     {
         private readonly SplusObject owner;
         private readonly string name;
-        internal Timer Timer;
+        private readonly WaitFunction callback;
 
-        internal Wait(SplusObject owner, string name)
+        internal Wait(SplusObject owner, string name, WaitFunction callback)
         {
             this.owner = owner;
             this.name = name;
+            this.callback = callback;
         }
 
         public void RemoveFromList()
@@ -34,6 +35,15 @@ namespace Crestron.Logos.SplusObjects
                 {
                     owner.Waits.Remove(name);
                 }
+            }
+        }
+
+        // Runs the callback unless the wait was taken off its module's list in the meantime.
+        internal void Elapse()
+        {
+            if (owner.Waits.TryGetValue(name, out Wait pending) && pending == this)
+            {
+                callback(this);
             }
         }
     }
@@ -61,6 +71,9 @@ namespace Crestron.Logos.SplusObjects
     public abstract class SplusObject
     {
         internal static readonly object RuntimeLock = new object();
+        private static readonly PriorityQueue<Wait, (long, long)> Due = new PriorityQueue<Wait, (long, long)>();
+        private static long dueCount;
+        private static Thread clock;
         internal readonly Dictionary<string, Wait> Waits = new Dictionary<string, Wait>();
 
         protected readonly Dictionary<uint, DigitalInput> m_DigitalInputList = new Dictionary<uint, DigitalInput>();
@@ -117,19 +130,38 @@ namespace Crestron.Logos.SplusObjects
                 {
                     return;
                 }
-                Wait wait = new Wait(this, name);
+                Wait wait = new Wait(this, name, callback);
                 Waits[name] = wait;
-                wait.Timer = new Timer(state => Elapse(name, wait, callback), null, time * 10, Timeout.Infinite);
+                Due.Enqueue(wait, (Environment.TickCount64 + time * 10, ++dueCount));
+                if (clock == null)
+                {
+                    clock = new Thread(RunWaits) { IsBackground = true, Name = "SIMPL+ waits" };
+                    clock.Start();
+                }
+                Monitor.PulseAll(RuntimeLock);
             }
         }
 
-        private void Elapse(string name, Wait wait, WaitFunction callback)
+        // One thread runs every module's waits when they fall due, in the order that they fall due.
+        private static void RunWaits()
         {
             lock (RuntimeLock)
             {
-                if (Waits.TryGetValue(name, out Wait pending) && pending == wait)
+                while (true)
                 {
-                    callback(wait);
+                    if (!Due.TryPeek(out Wait wait, out (long At, long Count) due))
+                    {
+                        Monitor.Wait(RuntimeLock);
+                    }
+                    else if (due.At > Environment.TickCount64)
+                    {
+                        Monitor.Wait(RuntimeLock, (int)(due.At - Environment.TickCount64));
+                    }
+                    else
+                    {
+                        Due.Dequeue();
+                        wait.Elapse();
+                    }
                 }
             }
         }
@@ -138,10 +170,6 @@ namespace Crestron.Logos.SplusObjects
         {
             lock (RuntimeLock)
             {
-                foreach (Wait wait in Waits.Values)
-                {
-                    wait.Timer.Dispose();
-                }
                 Waits.Clear();
             }
         }

@@ -1070,7 +1070,7 @@ namespace UserModule_GALDELIO
                                             if ( Functions.TestForTrue  ( ( Functions.Find( "VIDOUT_CONNECT OUT1" , TEMP ))  ) ) 
                                                 {
                                                 __context__.SourceCodeLine = 175;
-                                                if ( Functions.TestForTrue  ( ( Functions.Find( "CONN" , TEMP ))  ) ) 
+                                                if ( Functions.TestForTrue  ( ( Functions.Find( " CONN" , TEMP ))  ) ) 
                                                     {
                                                     __context__.SourceCodeLine = 175;
                                                     HDMIOUTFB.Value = (ushort) ( 1 ) ; 
@@ -1090,7 +1090,7 @@ namespace UserModule_GALDELIO
                                                 if ( Functions.TestForTrue  ( ( Functions.Find( "VIDOUT_CONNECT USB" , TEMP ))  ) ) 
                                                     {
                                                     __context__.SourceCodeLine = 176;
-                                                    if ( Functions.TestForTrue  ( ( Functions.Find( "CONN" , TEMP ))  ) ) 
+                                                    if ( Functions.TestForTrue  ( ( Functions.Find( " CONN" , TEMP ))  ) ) 
                                                         {
                                                         __context__.SourceCodeLine = 176;
                                                         USBOUTFB.Value = (ushort) ( 1 ) ; 

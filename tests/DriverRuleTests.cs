@@ -1,0 +1,75 @@
+using System.IO;
+using System.Linq;
+using Example;
+using GaldeLioDevice;
+using Xunit;
+
+namespace Tests
+{
+    public class DriverRuleTests
+    {
+        private readonly Device device = new Device(0);
+
+        private Host Polled()
+        {
+            Host host = new Host(TextWriter.Null, "127.0.0.1", (ushort)device.Port);
+            Assert.True(Support.Eventually(() => host.Value("ITEMLISTSIZE") == "4"), "the first poll was not answered");
+            return host;
+        }
+
+        [Fact]
+        public void SwitchedNdiNoneAndMultiviewGiveVidout()
+        {
+            Host host = Polled();
+            foreach ((string source, string vidout) in new[] { ("NDI3", "7"), ("NONE", "9"), ("MV", "10") })
+            {
+                device.Set("SW", source + " OUT1");
+                host.Command("sync");
+                Assert.True(Support.Eventually(() => host.Value("VIDOUT") == vidout), source + " did not give " + vidout);
+            }
+        }
+
+        [Fact]
+        public void NewLayoutTurnsThePreviousModeOff()
+        {
+            Host host = Polled();
+            device.Set("MV_LAYOUT", "QUAD");
+            host.Command("sync");
+            Assert.True(Support.Eventually(() => host.Value("MULTIVIEW_MODE[6]") == "1"));
+            Assert.Equal("0", host.Value("MULTIVIEW_MODE[1]"));
+            Assert.Equal("10", host.Value("VIDOUT"));
+        }
+
+        [Fact]
+        public void ChannelListStopsAt50()
+        {
+            device.Channels.AddRange(Enumerable.Range(5, 56).Select(i => "CH " + i));
+            Host host = new Host(TextWriter.Null, "127.0.0.1", (ushort)device.Port);
+            Assert.True(Support.Eventually(() => host.Value("RX") == "NDI_SCAN_CHN_LIST TX CH 60\r\n"));
+            Assert.Equal("50", host.Value("ITEMLISTSIZE"));
+            Assert.Equal("CH 50", host.Value("LISTITEM__DOLLAR__[50]"));
+        }
+
+        [Fact]
+        public void NoPollWhileNotConnected()
+        {
+            ushort port;
+            using (Peer closed = new Peer())
+            {
+                port = closed.Port;
+            }
+            Host host = new Host(TextWriter.Null, "127.0.0.1", port);
+            Assert.True(Support.Eventually(() => host.Value("STATUS") == "3"));
+            host.Command("sync");
+            Assert.False(Support.Eventually(() => host.Value("TX") != null, 2));
+        }
+
+        [Fact]
+        public void SyncPollsAgain()
+        {
+            Host host = Polled();
+            host.Command("sync");
+            Assert.True(Support.Eventually(() => device.Received.Count(line => line == "GET NDI_SCAN_CHN_LIST TX") == 2, 5));
+        }
+    }
+}
