@@ -8,22 +8,14 @@ namespace Tests
 {
     public class DriverRuleTests
     {
-        private readonly Device device = new Device(0);
-
-        private Host Polled()
-        {
-            Host host = new Host(TextWriter.Null, "127.0.0.1", (ushort)device.Port);
-            Assert.True(Support.Eventually(() => host.Value("ITEMLISTSIZE") == "4"), "the first poll was not answered");
-            return host;
-        }
-
         [Fact]
         public void SwitchedNdiNoneAndMultiviewGiveVidout()
         {
-            Host host = Polled();
+            PolledDevice polled = new PolledDevice();
+            Host host = polled.Host;
             foreach ((string source, string vidout) in new[] { ("NDI3", "7"), ("NONE", "9"), ("MV", "10") })
             {
-                device.Set("SW", source + " OUT1");
+                polled.Device.Set("SW", source + " OUT1");
                 host.Command("sync");
                 Assert.True(Support.Eventually(() => host.Value("VIDOUT") == vidout), source + " did not give " + vidout);
             }
@@ -32,8 +24,9 @@ namespace Tests
         [Fact]
         public void NewLayoutTurnsThePreviousModeOff()
         {
-            Host host = Polled();
-            device.Set("MV_LAYOUT", "QUAD");
+            PolledDevice polled = new PolledDevice();
+            Host host = polled.Host;
+            polled.Device.Set("MV_LAYOUT", "QUAD");
             host.Command("sync");
             Assert.True(Support.Eventually(() => host.Value("MULTIVIEW_MODE[6]") == "1"));
             Assert.Equal("0", host.Value("MULTIVIEW_MODE[1]"));
@@ -43,6 +36,7 @@ namespace Tests
         [Fact]
         public void ChannelListStopsAt50()
         {
+            Device device = new Device(0);
             device.Channels.AddRange(Enumerable.Range(5, 56).Select(i => "CH " + i));
             Host host = new Host(TextWriter.Null, "127.0.0.1", (ushort)device.Port);
             Assert.True(Support.Eventually(() => host.Value("RX") == "NDI_SCAN_CHN_LIST TX CH 60\r\n"));
@@ -53,12 +47,7 @@ namespace Tests
         [Fact]
         public void NoPollWhileNotConnected()
         {
-            ushort port;
-            using (Peer closed = new Peer())
-            {
-                port = closed.Port;
-            }
-            Host host = new Host(TextWriter.Null, "127.0.0.1", port);
+            Host host = new Host(TextWriter.Null, "127.0.0.1", Support.ClosedPort());
             Assert.True(Support.Eventually(() => host.Value("STATUS") == "3"));
             host.Command("sync");
             Assert.False(Support.Eventually(() => host.Value("TX") != null, 2));
@@ -67,9 +56,9 @@ namespace Tests
         [Fact]
         public void SyncPollsAgain()
         {
-            Host host = Polled();
-            host.Command("sync");
-            Assert.True(Support.Eventually(() => device.Received.Count(line => line == "GET NDI_SCAN_CHN_LIST TX") == 2, 5));
+            PolledDevice polled = new PolledDevice();
+            polled.Host.Command("sync");
+            Assert.True(Support.Eventually(() => polled.Device.Received.Count(line => line == "GET NDI_SCAN_CHN_LIST TX") == 2, 5));
         }
     }
 }

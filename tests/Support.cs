@@ -28,6 +28,13 @@ namespace Tests
             return true;
         }
 
+        // A port on 127.0.0.1 where nothing listens.
+        public static ushort ClosedPort()
+        {
+            using Peer closed = new Peer();
+            return closed.Port;
+        }
+
         public static string Value(this Host host, string name)
         {
             return host.Values.TryGetValue(name, out string value) ? value : null;
