@@ -152,10 +152,12 @@ namespace Crestron.Logos.SplusObjects
                     if (!Due.TryPeek(out Wait wait, out (long At, long Count) due))
                     {
                         Monitor.Wait(RuntimeLock);
+                        continue;
                     }
-                    else if (due.At > Environment.TickCount64)
+                    long delay = due.At - Environment.TickCount64;
+                    if (delay > 0)
                     {
-                        Monitor.Wait(RuntimeLock, (int)(due.At - Environment.TickCount64));
+                        Monitor.Wait(RuntimeLock, (int)delay);
                     }
                     else
                     {
