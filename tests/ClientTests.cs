@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Crestron.Logos.SplusObjects;
 using Example;
 using Xunit;
@@ -54,9 +55,11 @@ namespace Tests
             Recorder output = new Recorder();
             new Host(output, "127.0.0.1", peer.Port);
             peer.Accept();
-            peer.Write("LINE 1\r\nLINE 2\r\n");
-            Assert.True(Support.Eventually(() => output.Lines.Contains("RX = LINE 2\\r\\n")));
-            Assert.Equal(new[] { "RX = LINE 1\\r\\n", "RX = LINE 2\\r\\n" }, output.Lines.Where(line => line.StartsWith("RX")));
+            peer.Write("LINE 1\r\nLINE 2\r\nLI");
+            Thread.Sleep(300);
+            peer.Write("NE 3\r\n");
+            Assert.True(Support.Eventually(() => output.Lines.Contains("RX = NE 3\\r\\n") || output.Lines.Contains("RX = LINE 3\\r\\n")));
+            Assert.Equal(new[] { "RX = LINE 1\\r\\n", "RX = LINE 2\\r\\n", "RX = LINE 3\\r\\n" }, output.Lines.Where(line => line.StartsWith("RX")));
         }
 
         [Fact]
@@ -65,10 +68,16 @@ namespace Tests
             using Peer peer = new Peer();
             Host host = new Host(TextWriter.Null, "127.0.0.1", peer.Port, "login:", "NAME", "password:", "SECRET");
             peer.Accept();
+            // The driver's poll may start between the prompts: its GETs are passed over.
+            string Answer()
+            {
+                string line = peer.ReadLine();
+                return line.StartsWith("GET ") ? Answer() : line;
+            }
             peer.Write("login:");
-            Assert.Equal("NAME", peer.ReadLine());
+            Assert.Equal("NAME", Answer());
             peer.Write("password:");
-            Assert.Equal("SECRET", peer.ReadLine());
+            Assert.Equal("SECRET", Answer());
             peer.Write("WELCOME\r\n");
             Assert.True(Support.Eventually(() => host.Value("RX") == "WELCOME\r\n"));
         }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Crestron.Logos.SplusObjects;
 using Example;
 using GaldeLioDevice;
 using Xunit;
@@ -19,6 +20,16 @@ namespace Tests
                 host.Command("sync");
                 Assert.True(Support.Eventually(() => host.Value("VIDOUT") == vidout), source + " did not give " + vidout);
             }
+        }
+
+        [Fact]
+        public void AReplySplitAcrossTwoReceivesGivesVidout()
+        {
+            Host host = new Host(TextWriter.Null, "127.0.0.1", Support.ClosedPort());
+            BufferInput rx = Host.Signal<BufferInput>(host.Driver, "RX");
+            rx.Drive("SW IN");
+            rx.Drive("4 OUT1\r\n");
+            Assert.Equal("4", host.Value("VIDOUT"));
         }
 
         [Fact]

@@ -61,8 +61,6 @@ namespace UserModule_MISAZA
                     else 
                         {
                         __context__.SourceCodeLine = 42;
-                        CLEAR ( __context__ ) ; 
-                        __context__.SourceCodeLine = 42;
                         READY = (ushort) ( 1 ) ; 
                         }
                     

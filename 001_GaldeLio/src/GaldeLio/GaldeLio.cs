@@ -1151,8 +1151,6 @@ namespace UserModule_GALDELIO
             else 
                 { 
                 __context__.SourceCodeLine = 184;
-                Functions.ClearBuffer ( RX ) ; 
-                __context__.SourceCodeLine = 184;
                 READY = (ushort) ( 1 ) ; 
                 } 
             
