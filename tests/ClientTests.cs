@@ -58,7 +58,7 @@ namespace Tests
             peer.Write("LINE 1\r\nLINE 2\r\nLI");
             Thread.Sleep(300);
             peer.Write("NE 3\r\n");
-            Assert.True(Support.Eventually(() => output.Lines.Contains("RX = NE 3\\r\\n") || output.Lines.Contains("RX = LINE 3\\r\\n")));
+            Assert.True(Support.Eventually(() => output.Lines.Count(line => line.StartsWith("RX")) == 3));
             Assert.Equal(new[] { "RX = LINE 1\\r\\n", "RX = LINE 2\\r\\n", "RX = LINE 3\\r\\n" }, output.Lines.Where(line => line.StartsWith("RX")));
         }
 
