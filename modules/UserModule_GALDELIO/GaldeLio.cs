@@ -120,7 +120,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 52;
-                ((CrestronString)TX) .UpdateValue ( "GET VIDIN_SIG ALL\r\n" ) ; 
+                TX .UpdateValue ( "GET VIDIN_SIG ALL\r\n" ) ; 
                 
                 
             }
@@ -139,7 +139,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 53;
-                ((CrestronString)TX) .UpdateValue ( "GET SW ALL\r\n" ) ; 
+                TX .UpdateValue ( "GET SW ALL\r\n" ) ; 
                 
                 
             }
@@ -158,7 +158,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 54;
-                ((CrestronString)TX) .UpdateValue ( "GET MV_ENABLE\r\n" ) ; 
+                TX .UpdateValue ( "GET MV_ENABLE\r\n" ) ; 
                 
                 
             }
@@ -177,7 +177,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 55;
-                ((CrestronString)TX) .UpdateValue ( "GET UART_MODE\r\n" ) ; 
+                TX .UpdateValue ( "GET UART_MODE\r\n" ) ; 
                 
                 
             }
@@ -196,7 +196,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 56;
-                ((CrestronString)TX) .UpdateValue ( "GET STANDBY\r\n" ) ; 
+                TX .UpdateValue ( "GET STANDBY\r\n" ) ; 
                 
                 
             }
@@ -215,7 +215,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 57;
-                ((CrestronString)TX) .UpdateValue ( "GET MV_LAYOUT\r\n" ) ; 
+                TX .UpdateValue ( "GET MV_LAYOUT\r\n" ) ; 
                 
                 
             }
@@ -234,7 +234,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 58;
-                ((CrestronString)TX) .UpdateValue ( "GET MV_WIN_SRC\r\n" ) ; 
+                TX .UpdateValue ( "GET MV_WIN_SRC\r\n" ) ; 
                 
                 
             }
@@ -253,7 +253,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 59;
-                ((CrestronString)TX) .UpdateValue ( "GET VIDOUT_CONNECT ALL\r\n" ) ; 
+                TX .UpdateValue ( "GET VIDOUT_CONNECT ALL\r\n" ) ; 
                 
                 
             }
@@ -272,7 +272,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 60;
-                ((CrestronString)TX) .UpdateValue ( "GET HDCP OUT1\r\n" ) ; 
+                TX .UpdateValue ( "GET HDCP OUT1\r\n" ) ; 
                 
                 
             }
@@ -291,7 +291,7 @@ namespace UserModule_GALDELIO
                 __LocalWait__.RemoveFromList();
                 
                 __context__.SourceCodeLine = 61;
-                ((CrestronString)TX) .UpdateValue ( "GET NDI_IN_SRC ALL\r\n" ) ; 
+                TX .UpdateValue ( "GET NDI_IN_SRC ALL\r\n" ) ; 
                 
                 
             }
@@ -312,7 +312,7 @@ namespace UserModule_GALDELIO
                 __context__.SourceCodeLine = 62;
                 NDICHNO = (ushort) ( 0 ) ; 
                 __context__.SourceCodeLine = 62;
-                ((CrestronString)TX) .UpdateValue ( "GET NDI_SCAN_CHN_LIST TX\r\n" ) ; 
+                TX .UpdateValue ( "GET NDI_SCAN_CHN_LIST TX\r\n" ) ; 
                 
                 
             }
@@ -633,7 +633,7 @@ namespace UserModule_GALDELIO
                         __context__.SourceCodeLine = 136;
                         LISTITEMTEMP [ NDICHNO]  .UpdateValue ( Functions.Mid ( TEMP , (int)( 1 ) , (int)( LEN ) ) + Functions.Mid ( TEMP , (int)( (LEN + 4) ) , (int)( (Functions.Length( TEMP ) - (LEN + 5)) ) )  ) ; 
                         __context__.SourceCodeLine = 137;
-                        ((CrestronString)LISTITEM__DOLLAR__[ NDICHNO]) .UpdateValue ( Functions.Mid ( TEMP , (int)( 1 ) , (int)( LEN ) ) + Functions.Mid ( TEMP , (int)( (LEN + 4) ) , (int)( (Functions.Length( TEMP ) - (LEN + 5)) ) )  ) ; 
+                        LISTITEM__DOLLAR__[ NDICHNO] .UpdateValue ( Functions.Mid ( TEMP , (int)( 1 ) , (int)( LEN ) ) + Functions.Mid ( TEMP , (int)( (LEN + 4) ) , (int)( (Functions.Length( TEMP ) - (LEN + 5)) ) )  ) ; 
                         }
                     } 
                 
