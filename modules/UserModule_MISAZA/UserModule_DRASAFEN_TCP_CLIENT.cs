@@ -24,7 +24,7 @@ namespace UserModule_MISAZA
             { 
             
             __context__.SourceCodeLine = 39;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (USE_CREDENTIALS  .Value == 1) ) ) && Functions.TestForTrue  ( ( Functions.Find( USERNAME_CALL , TEMP ))  ) ) ) .ToInt() ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (USE_CREDENTIALS  .Value == 1) ) ) && Functions.TestForTrue  ( ( Functions.Find( USERNAME_CALL , TEMP ))  ) ) ) ) ) 
                 {
                 __context__.SourceCodeLine = 39;
                 CLEAR ( __context__ ) ; 
@@ -37,7 +37,7 @@ namespace UserModule_MISAZA
             else 
                 {
                 __context__.SourceCodeLine = 40;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (USE_CREDENTIALS  .Value == 1) ) ) && Functions.TestForTrue  ( ( Functions.Find( PASSWORD_CALL , TEMP ))  ) ) ) .ToInt() ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (USE_CREDENTIALS  .Value == 1) ) ) && Functions.TestForTrue  ( ( Functions.Find( PASSWORD_CALL , TEMP ))  ) ) ) ) ) 
                     {
                     __context__.SourceCodeLine = 40;
                     CLEAR ( __context__ ) ; 

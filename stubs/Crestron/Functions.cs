@@ -74,11 +74,6 @@ namespace Crestron.Logos.SplusLibrary
             return value ? 1 : 0;
         }
 
-        public static int ToInt(this int value)
-        {
-            return value;
-        }
-
         public static int GetLastModifiedArrayIndex(SignalEventArgs args)
         {
             return args.ArrayIndex;
