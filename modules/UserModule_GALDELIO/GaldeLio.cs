@@ -527,29 +527,26 @@ namespace UserModule_GALDELIO
         
     private void SYNCMV_MODE (  SplusExecutionContext __context__ ) 
         { 
-        ushort __iterator0 = 0;
+        ushort MODE = 0;
         
         
         __context__.SourceCodeLine = 108;
-        ushort __FN_FORSTART_VAL__41 = (ushort) ( 1 ) ;
-        ushort __FN_FOREND_VAL__14 = (ushort)6; 
-        int __FN_FORSTEP_VAL__14 = (int)1; 
-        for ( __iterator0  = __FN_FORSTART_VAL__41; (__FN_FORSTEP_VAL__14 > 0)  ? ( (__iterator0 >= __FN_FORSTART_VAL__41) && (__iterator0 <= __FN_FOREND_VAL__14) ) : ( (__iterator0 <= __FN_FORSTART_VAL__41) && (__iterator0 >= __FN_FOREND_VAL__14) ) ; __iterator0  += (ushort)__FN_FORSTEP_VAL__14)
+        for ( MODE = 1; MODE <= 6; MODE++ )
             { 
             __context__.SourceCodeLine = 110;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt( ( MV_M != __iterator0 ) ) )  &&  Functions.TestForTrue ( Functions.BoolToInt( ( MULTIVIEW_MODE[ __iterator0 ] .Value != 0 ) ) )  )))  ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt( ( MV_M != MODE ) ) )  &&  Functions.TestForTrue ( Functions.BoolToInt( ( MULTIVIEW_MODE[ MODE ] .Value != 0 ) ) )  )))  ) 
                 {
                 __context__.SourceCodeLine = 110;
-                MULTIVIEW_MODE[ __iterator0 ] .Value = (ushort) ( 0 ) ; 
+                MULTIVIEW_MODE[ MODE ] .Value = (ushort) ( 0 ) ; 
                 }
             
             else 
                 {
                 __context__.SourceCodeLine = 111;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt( MV_M == __iterator0 ) )  &&  Functions.TestForTrue ( Functions.BoolToInt( ( MULTIVIEW_MODE[ __iterator0 ] .Value != 1 ) ) )  )))  ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt( MV_M == MODE ) )  &&  Functions.TestForTrue ( Functions.BoolToInt( ( MULTIVIEW_MODE[ MODE ] .Value != 1 ) ) )  )))  ) 
                     {
                     __context__.SourceCodeLine = 111;
-                    MULTIVIEW_MODE[ __iterator0 ] .Value = (ushort) ( 1 ) ; 
+                    MULTIVIEW_MODE[ MODE ] .Value = (ushort) ( 1 ) ; 
                     }
                 
                 }
